@@ -30,3 +30,6 @@ using System.Runtime.InteropServices;
 //      Revision
 //
 [assembly: AssemblyVersion("1.0.0.0")]
+
+// テストプロジェクトから内部の型（WebApi、Globals など）を使えるようにする
+[assembly: InternalsVisibleTo("Tests")]

@@ -14,6 +14,11 @@ namespace PowerPointToCmsAddIn
 {
   public partial class AddInRibbon
   {
+    // ProgressFormと同じ設定ファイル
+    string settingFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), String.Format(Resources.INSTALL_DIR_PATH, Resources.COMPANY_NAME_EN, Resources.SERVICE_NAME_EN), "setting.json");
+    saveSettingData currentSettingData;
+    ProgressForm saveVideoProgressForm;
+
     private void AddInRibbon_Load(object sender, RibbonUIEventArgs e)
     {
       saveAllSlidesButton.ControlSize = Office.RibbonControlSize.RibbonControlSizeRegular;

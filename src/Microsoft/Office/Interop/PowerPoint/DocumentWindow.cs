@@ -12,7 +12,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     [ComImport]
     [DefaultMember("Caption")]
     [Guid("91493457-5A91-11CF-8700-00AA0060263B")]
-    [TypeIdentifier]
     public interface DocumentWindow
     {
         [DispId(2003)]

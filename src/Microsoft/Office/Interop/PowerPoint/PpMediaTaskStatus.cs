@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 namespace Microsoft.Office.Interop.PowerPoint
 {
     [Guid("B44003E4-31C5-46DA-9FBA-985A62352AFD")]
-    [TypeIdentifier("91493440-5a91-11cf-8700-00aa0060263b", "Microsoft.Office.Interop.PowerPoint.PpMediaTaskStatus")]
     public enum PpMediaTaskStatus
     {
         ppMediaTaskStatusNone,

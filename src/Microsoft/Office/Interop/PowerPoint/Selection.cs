@@ -5,7 +5,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 {
     [ComImport]
     [Guid("91493454-5A91-11CF-8700-00AA0060263B")]
-    [TypeIdentifier]
     public interface Selection
     {
         [DispId(2008)]

@@ -6,7 +6,6 @@ namespace Microsoft.Office.Interop.PowerPoint
 {
     [ComImport]
     [Guid("91493469-5A91-11CF-8700-00AA0060263B")]
-    [TypeIdentifier]
     public interface Slides : Collection
     {
         [DispId(11)]
