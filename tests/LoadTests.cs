@@ -14,6 +14,11 @@ public class LoadTests : TestEnvironment
         Assert.False(ribbon.saveVideoButton.Enabled);
         Assert.True(ribbon.jumpHelpButton.Visible);
 
+        ribbon.saveImageSplitButton.Enabled = true;
+        Run(() => ribbon.saveAllSlidesButton.PerformClick());
+        Assert.Equal(new[] { Resources.ERROR_NOSETTINGFILE }, Messages);
+        Assert.False(ribbon.saveImageSplitButton.Enabled);
+
 
         // As the host starts it: in a domain of its own, with a configuration that turns online help off.
         string config = Path.Combine(Path.GetTempPath(), "addin-tests", "nohelp.config");

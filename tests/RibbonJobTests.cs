@@ -113,6 +113,10 @@ public class RibbonJobTests : TestEnvironment
     public void ServerRefusalsAndMissingFoldersStopWithTheirMessages()
     {
         AddInRibbon ribbon = StartHost("Sales.pptx", "3").Ribbon;
+        WriteSettings(new saveSettingData { serverUrl = ServerUrl, refreshToken = "revoked", folderIdForUpload = 10, localFolderPath = LocalFolder });
+        Click(ribbon.saveAllSlidesButton, Resources.LOG_NG_LOGIN + ":" + Resources.ERROR_REFRESHTOKENINVALID);
+
+        Messages.Clear();
         SaveSettings(12, LocalFolder);
         Click(ribbon.saveAllSlidesButton, Resources.MESSAGE_SAVEFAILED + Resources.ERROR_403_FOLDERACCESSERROR);
         Assert.True(ribbon.saveImageSplitButton.Enabled);

@@ -3,16 +3,25 @@ using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using PowerPointToCmsAddIn;
+using PowerPointToCmsAddIn.Properties;
 using Xunit;
 
 public class SettingFormTests : TestEnvironment
 {
-    static SettingForm OpenSettingForm()
+    /// <summary>
+    /// Opens the dialog from the ribbon and logs in as the sample user with the given password.
+    /// </summary>
+    static SettingForm OpenAndLogIn(string password)
     {
         var ribbon = StartHost("Sales.pptx", "3").Ribbon;
         Post(() => ribbon.settingButton.PerformClick());
         WaitFor(() => OpenForm<SettingForm>() != null);
-        return Run(() => OpenForm<SettingForm>());
+        SettingForm form = Run(() => OpenForm<SettingForm>());
+        Enter(form, "serverUrlTextBox", ServerUrl);
+        Enter(form, "mailAddressTextBox", "user@example.com");
+        Enter(form, "passwordTextBox", password);
+        Click(form, "loginButton");
+        return form;
     }
 
     static void Enter(Form form, string name, string text)
@@ -28,11 +37,7 @@ public class SettingFormTests : TestEnvironment
     [Fact]
     public void LoginAndOkSaveTheTokenUserFolderAndLocalFolder()
     {
-        SettingForm form = OpenSettingForm();
-        Enter(form, "serverUrlTextBox", ServerUrl);
-        Enter(form, "mailAddressTextBox", "user@example.com");
-        Enter(form, "passwordTextBox", "password1");
-        Click(form, "loginButton");
+        SettingForm form = OpenAndLogIn("password1");
 
         Assert.Empty(Messages);
         Assert.Equal("山田 太郎", Run(() => form.Controls.Find("userNameLabel", true)[0].Text));
@@ -54,15 +59,19 @@ public class SettingFormTests : TestEnvironment
     }
 
     [Fact]
-    public void AWrongPasswordShowsTheRefusalAndSavesNoToken()
+    public void RefusedOrFailedLoginsShowTheirErrorsAndSaveNoToken()
     {
-        SettingForm form = OpenSettingForm();
-        Enter(form, "serverUrlTextBox", ServerUrl);
-        Enter(form, "mailAddressTextBox", "user@example.com");
-        Enter(form, "passwordTextBox", "wrong");
-        Click(form, "loginButton");
+        SettingForm form = OpenAndLogIn("wrong");
 
         Assert.Contains("メールアドレスまたはパスワードが正しくありません。", Assert.Single(Messages));
+        Assert.NotNull(Run(() => OpenForm<SettingForm>()));
+
+        Messages.Clear();
+        Enter(form, "serverUrlTextBox", "http://127.0.0.1:9/");
+        Click(form, "loginButton");
+        Enter(form, "serverUrlTextBox", " ");
+        Click(form, "loginButton");
+        Assert.Equal(new[] { Resources.LOG_NG_LOGIN + ":" + Resources.ERROR_SERVERACCESSFAILED, Resources.LOG_NG_LOGIN + ":" + Resources.ERROR_NULLSERVERURL }, Messages);
         Assert.NotNull(Run(() => OpenForm<SettingForm>()));
         Click(form, "okButton");
         Assert.Null(JsonConvert.DeserializeObject<saveSettingData>(File.ReadAllText(SettingFilePath)).refreshToken);
