@@ -61,6 +61,7 @@ namespace PowerPointToCmsAddIn
             // 
             // serverUrlLabel
             // 
+            this.serverUrlLabel.AutoSize = true;
             this.serverUrlLabel.Location = new System.Drawing.Point(12, 15);
             this.serverUrlLabel.Name = "serverUrlLabel";
             this.serverUrlLabel.Size = new System.Drawing.Size(110, 12);
@@ -76,6 +77,7 @@ namespace PowerPointToCmsAddIn
             // 
             // mailAddressLabel
             // 
+            this.mailAddressLabel.AutoSize = true;
             this.mailAddressLabel.Location = new System.Drawing.Point(12, 43);
             this.mailAddressLabel.Name = "mailAddressLabel";
             this.mailAddressLabel.Size = new System.Drawing.Size(110, 12);
@@ -91,6 +93,7 @@ namespace PowerPointToCmsAddIn
             // 
             // passwordLabel
             // 
+            this.passwordLabel.AutoSize = true;
             this.passwordLabel.Location = new System.Drawing.Point(12, 71);
             this.passwordLabel.Name = "passwordLabel";
             this.passwordLabel.Size = new System.Drawing.Size(110, 12);
@@ -116,6 +119,7 @@ namespace PowerPointToCmsAddIn
             // 
             // userNameCaptionLabel
             // 
+            this.userNameCaptionLabel.AutoSize = true;
             this.userNameCaptionLabel.Location = new System.Drawing.Point(12, 127);
             this.userNameCaptionLabel.Name = "userNameCaptionLabel";
             this.userNameCaptionLabel.Size = new System.Drawing.Size(110, 12);
@@ -124,6 +128,7 @@ namespace PowerPointToCmsAddIn
             // 
             // userNameLabel
             // 
+            this.userNameLabel.AutoSize = true;
             this.userNameLabel.Location = new System.Drawing.Point(130, 127);
             this.userNameLabel.Name = "userNameLabel";
             this.userNameLabel.Size = new System.Drawing.Size(260, 12);
@@ -132,6 +137,7 @@ namespace PowerPointToCmsAddIn
             // 
             // folderLabel
             // 
+            this.folderLabel.AutoSize = true;
             this.folderLabel.Location = new System.Drawing.Point(12, 153);
             this.folderLabel.Name = "folderLabel";
             this.folderLabel.Size = new System.Drawing.Size(110, 12);
@@ -149,6 +155,7 @@ namespace PowerPointToCmsAddIn
             // 
             // localFolderLabel
             // 
+            this.localFolderLabel.AutoSize = true;
             this.localFolderLabel.Location = new System.Drawing.Point(12, 183);
             this.localFolderLabel.Name = "localFolderLabel";
             this.localFolderLabel.Size = new System.Drawing.Size(110, 12);
@@ -181,6 +188,7 @@ namespace PowerPointToCmsAddIn
             // 
             // proxyAddressLabel
             // 
+            this.proxyAddressLabel.AutoSize = true;
             this.proxyAddressLabel.Location = new System.Drawing.Point(12, 239);
             this.proxyAddressLabel.Name = "proxyAddressLabel";
             this.proxyAddressLabel.Size = new System.Drawing.Size(110, 12);
@@ -196,6 +204,7 @@ namespace PowerPointToCmsAddIn
             // 
             // proxyPortLabel
             // 
+            this.proxyPortLabel.AutoSize = true;
             this.proxyPortLabel.Location = new System.Drawing.Point(12, 267);
             this.proxyPortLabel.Name = "proxyPortLabel";
             this.proxyPortLabel.Size = new System.Drawing.Size(110, 12);
