@@ -45,13 +45,8 @@ namespace PowerPointToCmsAddIn
         /// </summary>
         private void loginButton_Click(object sender, EventArgs e)
         {
-            proxyInfo proxy = new proxyInfo { useProxy = useProxyCheckBox.Checked, address = proxyAddressTextBox.Text, port = proxyPortTextBox.Text };
-            currentSettingData.serverUrl = serverUrlTextBox.Text;
-            currentSettingData.useProxy = proxy.useProxy;
-            currentSettingData.proxyAddress = proxy.address;
-            currentSettingData.proxyPort = proxy.port;
+            setProxy(takeServerAndProxy());
             writeSettingData();
-            setProxy(proxy);
 
             try
             {
@@ -111,11 +106,8 @@ namespace PowerPointToCmsAddIn
             {
                 currentSettingData.folderIdForUpload = selectedFolder.id;
             }
-            currentSettingData.serverUrl = serverUrlTextBox.Text;
+            takeServerAndProxy();
             currentSettingData.localFolderPath = localFolderTextBox.Text;
-            currentSettingData.useProxy = useProxyCheckBox.Checked;
-            currentSettingData.proxyAddress = proxyAddressTextBox.Text;
-            currentSettingData.proxyPort = proxyPortTextBox.Text;
             writeSettingData();
 
             Globals.Ribbons.AddInRibbon.saveImageSplitButton.Enabled = true;
@@ -128,6 +120,19 @@ namespace PowerPointToCmsAddIn
         private void cancelButton_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        /// <summary>
+        /// 入力されたサーバーURLとプロキシを設定値に取り込む
+        /// </summary>
+        private proxyInfo takeServerAndProxy()
+        {
+            proxyInfo proxy = new proxyInfo { useProxy = useProxyCheckBox.Checked, address = proxyAddressTextBox.Text, port = proxyPortTextBox.Text };
+            currentSettingData.serverUrl = serverUrlTextBox.Text;
+            currentSettingData.useProxy = proxy.useProxy;
+            currentSettingData.proxyAddress = proxy.address;
+            currentSettingData.proxyPort = proxy.port;
+            return proxy;
         }
 
         private void writeSettingData()

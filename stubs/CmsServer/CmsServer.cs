@@ -28,6 +28,7 @@ namespace CmsServer
     {
         private readonly HttpListener listener = new HttpListener();
         private readonly string fileFolder;
+        private readonly CmsData data;
         private readonly Dictionary<string, CmsUser> accessTokens = new Dictionary<string, CmsUser>();
         private readonly Dictionary<string, CmsUser> refreshTokens = new Dictionary<string, CmsUser>();
         private int lastId;
@@ -37,13 +38,12 @@ namespace CmsServer
         /// </summary>
         public Dictionary<string, string> Files { get; } = new Dictionary<string, string>();
         public List<JObject> MediaObjects { get; } = new List<JObject>();
-        public CmsData Data { get; }
 
         public CmsServer(int port, string fileFolder, string dataFile)
         {
             this.fileFolder = fileFolder;
             Directory.CreateDirectory(fileFolder);
-            Data = JsonConvert.DeserializeObject<CmsData>(File.ReadAllText(dataFile));
+            data = JsonConvert.DeserializeObject<CmsData>(File.ReadAllText(dataFile));
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
         }
 
@@ -120,7 +120,7 @@ namespace CmsServer
                     }
                     else if (route == "GET /api/v1/mediaObjectContainers")
                     {
-                        body = Data.folders.Where(folder => folder.ownerCustomerId == user.customerId).ToList();
+                        body = data.folders.Where(folder => folder.ownerCustomerId == user.customerId).ToList();
                     }
                     else if (route == "POST /api/v1/mediaFiles/upload")
                     {
@@ -162,7 +162,7 @@ namespace CmsServer
             CmsUser user = null;
             if (grantType == "password")
             {
-                user = Data.users.FirstOrDefault(u => u.mail == Value(form, "username") && u.password == Value(form, "password"));
+                user = data.users.FirstOrDefault(u => u.mail == Value(form, "username") && u.password == Value(form, "password"));
             }
             else if (grantType == "refresh_token")
             {
@@ -221,7 +221,7 @@ namespace CmsServer
 
         private object CreateMediaObject(mediaObject item, ref int status)
         {
-            mediaObjectContainer folder = Data.folders.FirstOrDefault(f => f.id == item.parentContainerId);
+            mediaObjectContainer folder = data.folders.FirstOrDefault(f => f.id == item.parentContainerId);
             if (folder == null)
             {
                 status = 400;
