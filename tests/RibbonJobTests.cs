@@ -61,6 +61,13 @@ public class RibbonJobTests : TestEnvironment
         SaveSettings(10, LocalFolder);
         AddInRibbon ribbon = StartHost("Deck.pptx", "3", "0").Ribbon;
 
+        // A failed export (the video's path is taken by a folder) ends the job with its message.
+        Directory.CreateDirectory(Path.Combine(LocalFolder, "Deck.pptx.mp4"));
+        Click(ribbon.saveVideoButton, "動画のエクスポートに失敗しました。\nエラー：" + Resources.ERROR_FILENOTFOUND);
+        Assert.True(ribbon.saveVideoButton.Enabled);
+        Directory.Delete(Path.Combine(LocalFolder, "Deck.pptx.mp4"));
+        Messages.Clear();
+
         Click(ribbon.saveVideoButton, Resources.MESSAGE_SAVEOK);
 
         JObject video = Assert.Single(Cms.MediaObjects);
@@ -104,9 +111,18 @@ public class RibbonJobTests : TestEnvironment
         currentToken.curRefreshToken = SaveSettings(10, LocalFolder).refreshToken;
         currentToken.curAccessToken = "stale";
 
-        Click(StartHost("Sales.pptx", "3", "0").Ribbon.saveAllSlidesButton, Resources.MESSAGE_SAVEOK);
+        AddInRibbon ribbon = StartHost("Sales.pptx", "3", "0").Ribbon;
+        Click(ribbon.saveAllSlidesButton, Resources.MESSAGE_SAVEOK);
 
         Assert.Equal(new[] { "Sales-1", "Sales-2" }, Field("name"));
+
+        // With no refresh token held, the job stops with the login error.
+        Messages.Clear();
+        currentToken.curAccessToken = "stale";
+        currentToken.curRefreshToken = null;
+        Click(ribbon.saveAllSlidesButton, Resources.LOG_NG_LOGIN + ":" + Resources.ERROR_REFRESHTOKENINVALID);
+        Assert.True(ribbon.saveImageSplitButton.Enabled);
+        Assert.Equal(2, Cms.MediaObjects.Count);
     }
 
     [Fact]

@@ -38,6 +38,10 @@ namespace PowerPointToCmsAddIn
         string videoExtention = ".wmv";
         string videoFileType = "video/x-ms-wmv";
         int videoQuality = 85;
+        // The first slide (or selected slide) that a rerun after a token refresh saves, so that
+        // slides already uploaded are not sent twice.
+        int firstSlideToSave = 1;
+        ToolTip warningToolTip = new ToolTip();
 
 
         /// <summary>
@@ -144,8 +148,8 @@ namespace PowerPointToCmsAddIn
                     activePresentation.CreateVideo(savePath, true, 5, 720, 30, this.videoQuality); // UseslideTimings 考慮、720p, FPS:30
 
                     // CreateVideo returns at once and encodes in the background, so this loop
-                    // polls CreateVideoStatus. It leaves only when the status reads Done or a
-                    // cancel is pending.
+                    // polls CreateVideoStatus. It leaves when the status reads Done or a cancel
+                    // is pending, and throws when the status reads Failed.
                     for (; ; )
                     {
                         if (activePresentation.CreateVideoStatus == PowerPoint.PpMediaTaskStatus.ppMediaTaskStatusDone)
@@ -154,6 +158,10 @@ namespace PowerPointToCmsAddIn
 
                             worker.ReportProgress(100);
                             break;
+                        }
+                        if (activePresentation.CreateVideoStatus == PowerPoint.PpMediaTaskStatus.ppMediaTaskStatusFailed)
+                        {
+                            throw new FileNotFoundException(Properties.Resources.ERROR_FILENOTFOUND);
                         }
                         if (worker.CancellationPending) // Thread Cancel requested
                         {
@@ -299,9 +307,11 @@ namespace PowerPointToCmsAddIn
 
                         // A 401 leads to one refresh attempt, and only when a refresh token is
                         // held. If the refresh fails, refreshAccessToken clears
-                        // canUseRefreshToken, shows its own message, and no retry follows.
+                        // canUseRefreshToken, shows its own message, closes the form, and no
+                        // retry follows. Without a refresh token the login error is shown.
                         if (response.StatusCode == HttpStatusCode.Unauthorized)
                         {
+                            response.Close();
                             if (currentToken.curRefreshToken != null)
                             {
                                 refreshAccessToken();
@@ -309,9 +319,24 @@ namespace PowerPointToCmsAddIn
                                 {
                                     // After a successful refresh the whole upload runs again.
                                     // saveVideoToCms logs in anew with the refresh token from the
-                                    // settings.
-                                    this.saveVideoToCms();
+                                    // settings. A failure of this second run is shown here.
+                                    try
+                                    {
+                                        this.saveVideoToCms();
+                                    }
+                                    catch (Exception retryException)
+                                    {
+                                        logWriter.writeLog(Properties.Resources.LOG_VIDEO + retryException.ToString(), "error");
+                                        if (MessageBox.Show(Properties.Resources.MESSAGE_SAVEFAILED + retryException.Message) == DialogResult.OK)
+                                        {
+                                            this.cancelUpload();
+                                        }
+                                    }
                                 }
+                            }
+                            else if (MessageBox.Show(Properties.Resources.LOG_NG_LOGIN + ":" + Properties.Resources.ERROR_REFRESHTOKENINVALID) == DialogResult.OK)
+                            {
+                                this.cancelUpload();
                             }
                         }
                         else
@@ -322,6 +347,7 @@ namespace PowerPointToCmsAddIn
                             // shown.
                             if ((int)(response.StatusCode) >= 500)
                             {
+                                response.Close();
                                 strApiReturnErrorMessage = Properties.Resources.ERROR_SERVERERROR;
                             }
                             else
@@ -536,8 +562,9 @@ namespace PowerPointToCmsAddIn
 
             // 保存
             int allCount = activePresentation.Slides.Count;
-            // PowerPoint collections are 1-based, so i runs from 1 to Count inclusive.
-            for (int i = 1; i <= allCount; i++)
+            // PowerPoint collections are 1-based, so i runs from 1 (on a rerun, the first slide not
+            // yet saved) to Count inclusive.
+            for (int i = firstSlideToSave; i <= allCount; i++)
             {
                 if (worker.CancellationPending) // Thread Cancel requested
                 {
@@ -626,6 +653,7 @@ namespace PowerPointToCmsAddIn
                 // The 1-based slide number is passed as UserState. The handler shows it against
                 // the total as "i / total".
                 worker.ReportProgress((i / allCount) * 100, i);
+                firstSlideToSave = i + 1;
             }
         }
 
@@ -686,7 +714,7 @@ namespace PowerPointToCmsAddIn
                 else // WEB API系エラー
                 {
                     WebException webexception = (WebException)e.Error;
-                    if (webexception.Status != WebExceptionStatus.ProtocolError)
+                    if (webexception.Status != WebExceptionStatus.ProtocolError || webexception.Response == null)
                     {
                         string message = Properties.Resources.MESSAGE_SAVEFAILED + webexception.Message;
 
@@ -713,17 +741,22 @@ namespace PowerPointToCmsAddIn
                     HttpWebResponse response = (HttpWebResponse)webexception.Response;
                     if (response.StatusCode == HttpStatusCode.Unauthorized)
                     {
+                        response.Close();
                         if (currentToken.curRefreshToken != null)
                         {
                             refreshAccessToken();
                             if (canUseRefreshToken)
                             {
                                 // RunWorkerAsync is allowed here because IsBusy is already false
-                                // when RunWorkerCompleted is raised. The rerun starts again at
-                                // slide 1, and DoWork skips its initial login because
+                                // when RunWorkerCompleted is raised. The rerun starts at the first
+                                // slide not yet saved, and DoWork skips its initial login because
                                 // curAccessToken now holds the refreshed token.
                                 this.backgroundWorker_saveAllSlides.RunWorkerAsync();
                             }
+                        }
+                        else if (MessageBox.Show(Properties.Resources.LOG_NG_LOGIN + ":" + Properties.Resources.ERROR_REFRESHTOKENINVALID) == DialogResult.OK)
+                        {
+                            this.cancelUpload();
                         }
                     }
                     else
@@ -732,6 +765,7 @@ namespace PowerPointToCmsAddIn
 
                         if ((int)(response.StatusCode) >= 500) // SERVER ERROR
                         {
+                            response.Close();
                             strApiReturnErrorMessage = Properties.Resources.ERROR_SERVERERROR;
                         }
                         else
@@ -861,7 +895,7 @@ namespace PowerPointToCmsAddIn
             }
 
             // 保存
-            for (int i = 1; i <= selectedSlideRange.Count; i++)
+            for (int i = firstSlideToSave; i <= selectedSlideRange.Count; i++)
             {
                 // Thread Cancel requested
                 if (worker.CancellationPending)
@@ -939,6 +973,7 @@ namespace PowerPointToCmsAddIn
                 logWriter.writeLog(Properties.Resources.LOG_SELECTEDSLIDE + Properties.Resources.LOG_OK_CREATE, "correct");
 
                 worker.ReportProgress((i / selectedSlideRange.Count) * 100, i);
+                firstSlideToSave = i + 1;
             }
         }
 
@@ -1000,7 +1035,7 @@ namespace PowerPointToCmsAddIn
                 {
                     WebException webexception = (WebException)e.Error;
 
-                    if (webexception.Status != WebExceptionStatus.ProtocolError)
+                    if (webexception.Status != WebExceptionStatus.ProtocolError || webexception.Response == null)
                     {
                         string message = Properties.Resources.MESSAGE_SAVEFAILED + webexception.Message;
 
@@ -1028,15 +1063,21 @@ namespace PowerPointToCmsAddIn
 
                     if (response.StatusCode == HttpStatusCode.Unauthorized)
                     {
+                        response.Close();
                         if (currentToken.curRefreshToken != null)
                         {
                             refreshAccessToken();
                             if (canUseRefreshToken)
                             {
                                 // This is the same rerun as on the all-slides path. It starts from
-                                // the first selected slide and uses the refreshed access token.
+                                // the first selected slide not yet saved and uses the refreshed
+                                // access token.
                                 this.backgroundWorker_saveSelectedSlides.RunWorkerAsync();
                             }
+                        }
+                        else if (MessageBox.Show(Properties.Resources.LOG_NG_LOGIN + ":" + Properties.Resources.ERROR_REFRESHTOKENINVALID) == DialogResult.OK)
+                        {
+                            this.cancelUpload();
                         }
                     }
                     else
@@ -1045,6 +1086,7 @@ namespace PowerPointToCmsAddIn
 
                         if ((int)(response.StatusCode) >= 500)
                         {
+                            response.Close();
                             strApiReturnErrorMessage = Properties.Resources.ERROR_SERVERERROR;
                         }
                         else
@@ -1278,7 +1320,10 @@ namespace PowerPointToCmsAddIn
 
                 // Callers check this flag and skip the retry when it is false.
                 this.canUseRefreshToken = false;
-                MessageBox.Show(Properties.Resources.LOG_NG_LOGIN + ":" + errorMessage);
+                if (MessageBox.Show(Properties.Resources.LOG_NG_LOGIN + ":" + errorMessage) == DialogResult.OK)
+                {
+                    this.cancelUpload();
+                }
             }
         }
 
@@ -1287,8 +1332,7 @@ namespace PowerPointToCmsAddIn
         /// </summary>
         private void warningPictureBox_MouseEnter(object sender, EventArgs e)
         {
-            ToolTip toolTip = new ToolTip();
-            toolTip.SetToolTip(this.warningPictureBox, Properties.Resources.MESSAGE_EXPORTCANCELBUTTON);
+            warningToolTip.SetToolTip(this.warningPictureBox, Properties.Resources.MESSAGE_EXPORTCANCELBUTTON);
         }
     }
 

@@ -45,7 +45,8 @@ namespace PowerPointHost
         public PpMediaTaskStatus CreateVideoStatus => (PpMediaTaskStatus)videoStatus;
 
         /// <summary>
-        /// Writes a placeholder file at FileName on a background thread; the status reads InProgress until then.
+        /// Writes a placeholder file at FileName on a background thread; the status reads InProgress until then,
+        /// and Failed when the file can't be written.
         /// </summary>
         public void CreateVideo(string FileName, bool UseTimingsAndNarrations = true, int DefaultSlideDuration = 5, int VertResolution = 720, int FramesPerSecond = 30, int Quality = 85)
         {
@@ -53,12 +54,19 @@ namespace PowerPointHost
             new Thread(() =>
             {
                 Thread.Sleep(500);
-                using (FileStream stream = new FileStream(FileName, FileMode.Create))
+                try
                 {
-                    byte[] content = System.Text.Encoding.ASCII.GetBytes("placeholder video of " + AllSlides.Count + " slides, " + VertResolution + "p");
-                    stream.Write(content, 0, content.Length);
+                    using (FileStream stream = new FileStream(FileName, FileMode.Create))
+                    {
+                        byte[] content = System.Text.Encoding.ASCII.GetBytes("placeholder video of " + AllSlides.Count + " slides, " + VertResolution + "p");
+                        stream.Write(content, 0, content.Length);
+                    }
+                    videoStatus = (int)PpMediaTaskStatus.ppMediaTaskStatusDone;
                 }
-                videoStatus = (int)PpMediaTaskStatus.ppMediaTaskStatusDone;
+                catch (Exception)
+                {
+                    videoStatus = (int)PpMediaTaskStatus.ppMediaTaskStatusFailed;
+                }
             }) { IsBackground = true }.Start();
         }
     }

@@ -143,20 +143,22 @@ namespace PowerPointToCmsAddIn.App_Code
 			string requestUrl = apiUrl + "api/v1/users/me";
 
 			// GETメソッドを使用してリクエストを送信
-			var client = new HttpClient();
-			client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accessToken);
-			var response = client.GetAsync(requestUrl).Result;
-			var responseContent = response.Content.ReadAsStringAsync().Result;
-
-			// Only 401 is turned into an exception here; any other error body is still handed to
-			// the deserializer.
-			if (response.StatusCode == HttpStatusCode.Unauthorized)
+			using (var client = new HttpClient())
 			{
-				throw new AuthTokenException(responseContent);
-			}
+				client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accessToken);
+				var response = client.GetAsync(requestUrl).Result;
+				var responseContent = response.Content.ReadAsStringAsync().Result;
 
-			// Jsonデータをオブジェクトへデシリアライズ
-			LgdtData = JsonConvert.DeserializeObject<loginUserData>(responseContent);
+				// Only 401 is turned into an exception here; any other error body is still handed to
+				// the deserializer.
+				if (response.StatusCode == HttpStatusCode.Unauthorized)
+				{
+					throw new AuthTokenException(responseContent);
+				}
+
+				// Jsonデータをオブジェクトへデシリアライズ
+				LgdtData = JsonConvert.DeserializeObject<loginUserData>(responseContent);
+			}
 
 			return LgdtData;
 		}
@@ -173,30 +175,32 @@ namespace PowerPointToCmsAddIn.App_Code
 			string requestUrl = apiUrl + "api/v1/mediaObjectContainers";
 
 			// GETメソッドを使用してリクエストを送信
-			var client = new HttpClient();
-			client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accessToken);
-			var response = client.GetAsync(requestUrl).Result;
-			var responseContent = response.Content.ReadAsStringAsync().Result;
-
-			// As in getUserData, only 401 is checked before the body is parsed.
-			if (response.StatusCode == HttpStatusCode.Unauthorized)
+			using (var client = new HttpClient())
 			{
-				throw new AuthTokenException(responseContent);
+				client.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", accessToken);
+				var response = client.GetAsync(requestUrl).Result;
+				var responseContent = response.Content.ReadAsStringAsync().Result;
+
+				// As in getUserData, only 401 is checked before the body is parsed.
+				if (response.StatusCode == HttpStatusCode.Unauthorized)
+				{
+					throw new AuthTokenException(responseContent);
+				}
+
+				// Jsonデータをオブジェクトへデシリアライズ
+				JContainer jsonObj = JsonConvert.DeserializeObject<JContainer>(responseContent);
+
+				List<mediaObjectContainer> results = new List<mediaObjectContainer>();
+
+				// JSONデータから、1ノードずつオブジェクトへデシリアライズ
+				foreach (JToken o in jsonObj)
+				{
+					mediaObjectContainer json = JsonConvert.DeserializeObject<mediaObjectContainer>(o.ToString());
+					results.Add(json);
+				}
+
+				return results;
 			}
-
-			// Jsonデータをオブジェクトへデシリアライズ
-			JContainer jsonObj = JsonConvert.DeserializeObject<JContainer>(responseContent);
-
-			List<mediaObjectContainer> results = new List<mediaObjectContainer>();
-
-			// JSONデータから、1ノードずつオブジェクトへデシリアライズ
-			foreach (JToken o in jsonObj)
-			{
-				mediaObjectContainer json = JsonConvert.DeserializeObject<mediaObjectContainer>(o.ToString());
-				results.Add(json);
-			}
-
-			return results;
 		}
 
 		/// <summary>
