@@ -87,7 +87,7 @@ namespace PowerPointToCmsAddIn
       {
         if (activePresentation.Slides.Count <= 100)
         {
-          ProgressForm progressForm = new ProgressForm(1);
+          ProgressForm progressForm = new ProgressForm(ProgressForm.SAVEALL);
           progressForm.Show();
         }
         else
@@ -102,7 +102,7 @@ namespace PowerPointToCmsAddIn
         {
           if (activePresentation.Slides.Count <= 100)
           {
-            ProgressForm progressForm = new ProgressForm(1);
+            ProgressForm progressForm = new ProgressForm(ProgressForm.SAVEALL);
             progressForm.Show();
           }
           else
@@ -135,7 +135,7 @@ namespace PowerPointToCmsAddIn
           {
             // The number passed to ProgressForm chooses the job: 1 saves all slides, 2 saves the
             // selected slides and 3 exports video.
-            ProgressForm progressForm = new ProgressForm(2);
+            ProgressForm progressForm = new ProgressForm(ProgressForm.SAVESELECTED);
             progressForm.Show();
           }
           else
@@ -157,7 +157,7 @@ namespace PowerPointToCmsAddIn
           {
             if (activeWindow.Selection.SlideRange.Count <= 100)
             {
-              ProgressForm progressForm = new ProgressForm(2);
+              ProgressForm progressForm = new ProgressForm(ProgressForm.SAVESELECTED);
               progressForm.Show();
             }
             else
@@ -242,7 +242,7 @@ namespace PowerPointToCmsAddIn
       }
 
       // The form is kept in a field rather than a local, unlike the slide-save handlers.
-      saveVideoProgressForm = new ProgressForm(3);
+      saveVideoProgressForm = new ProgressForm(ProgressForm.SAVEVIDEO);
       saveVideoProgressForm.Show();
     }
 

@@ -19,9 +19,9 @@ namespace PowerPointToCmsAddIn
         /// <summary>
         /// These are the values of saveType passed to the constructor.
         /// </summary>
-        private const int SAVEALL = 1;
-        private const int SAVESELECTED = 2;
-        private const int SAVEVIDEO = 3;
+        internal const int SAVEALL = 1;
+        internal const int SAVESELECTED = 2;
+        internal const int SAVEVIDEO = 3;
 
         private int currentSaveType; // 1 all slides/2 selected slides/3 video
         private System.ComponentModel.BackgroundWorker currentBackgroundWorker = new BackgroundWorker();
