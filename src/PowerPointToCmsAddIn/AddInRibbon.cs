@@ -184,7 +184,6 @@ namespace PowerPointToCmsAddIn
       Microsoft.Office.Interop.PowerPoint.Application activeApp = Globals.ThisAddIn.Application;
       Presentation activePresentation = activeApp.ActivePresentation;
       DocumentWindow activeWindow = activeApp.ActiveWindow;
-      string version = activeApp.Version;
 
       Slides slides = activePresentation.Slides;
 

@@ -439,7 +439,6 @@ namespace PowerPointToCmsAddIn
         private void saveVideoToCms()
         {
             PowerPoint.Application pptApplication = Globals.ThisAddIn.Application;
-            PowerPoint.Presentation activePresentation = pptApplication.ActivePresentation;
             PowerPoint.DocumentWindow activeWindow = pptApplication.ActiveWindow;
 
             // 再アップロードを試行可能にしておく
@@ -475,17 +474,9 @@ namespace PowerPointToCmsAddIn
                 throw new Exception(Properties.Resources.ERROR_FILESIZEOVER);
             }
 
-            string mediaFileId;
-            try
-            {
-                mediaFileId = webapi.uploadMediaFile(currentToken.curAccessToken, localPath, videoFileType);
+            string mediaFileId = webapi.uploadMediaFile(currentToken.curAccessToken, localPath, videoFileType);
 
-                this.logWriter.writeLog(Properties.Resources.LOG_VIDEO + Properties.Resources.LOG_OK_UPLOAD, "correct");
-            }
-            catch (Exception e)
-            {
-                throw e;
-            }
+            this.logWriter.writeLog(Properties.Resources.LOG_VIDEO + Properties.Resources.LOG_OK_UPLOAD, "correct");
 
             // CMS上でのコンテンツの作成
             this.StepNameLabel.Text = "ステップ3/3 コンテンツ作成中です...";
@@ -865,7 +856,6 @@ namespace PowerPointToCmsAddIn
             BackgroundWorker worker = sender as BackgroundWorker;
 
             PowerPoint.Application pptApplication = Globals.ThisAddIn.Application;
-            PowerPoint.Presentation activePresentation = pptApplication.ActivePresentation;
             PowerPoint.DocumentWindow activeWindow = pptApplication.ActiveWindow;
 
             // 設定値読み込み

@@ -351,7 +351,6 @@ namespace PowerPointToCmsAddIn.App_Code
 
 			// Error status codes throw WebException here and are not caught in this method.
 			WebResponse response = httpReq.GetResponse();
-			HttpWebResponse HttpWResponse = (HttpWebResponse)response;
 
 			// Jsonオブジェクトの取得（応答はjson）
 			using (Stream stream = response.GetResponseStream())
