@@ -35,7 +35,7 @@ namespace PowerPointToCmsAddIn
         /// </summary>
         string settingFilePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), String.Format(Properties.Resources.INSTALL_DIR_PATH, Resources.COMPANY_NAME_EN, Resources.SERVICE_NAME_EN), "setting.json");
         bool canUseRefreshToken = true;
-        string videoExtention = ".wmv";
+        string videoExtension = ".wmv";
         string videoFileType = "video/x-ms-wmv";
         int videoQuality = 85;
         // The first slide (or selected slide) that a rerun after a token refresh saves, so that
@@ -122,13 +122,13 @@ namespace PowerPointToCmsAddIn
             // version2010以下の場合、出力動画はwmv動画に
             if (Double.Parse(pptApplication.Version) > 14)
             {
-                videoExtention = ".mp4";
+                videoExtension = ".mp4";
                 videoFileType = "video/mp4";
                 videoQuality = 80;
             }
 
             // 設定値読み込み
-            readCurrentSettingDate();
+            readCurrentSettingData();
 
             // 保存
             string fileName = activeWindow.Caption;
@@ -136,7 +136,7 @@ namespace PowerPointToCmsAddIn
 
             if (Directory.Exists(saveFolderPath))
             {
-                string savePath = saveFolderPath + @"\" + fileName + videoExtention;
+                string savePath = saveFolderPath + @"\" + fileName + videoExtension;
 
                 // A folder ID of 0 means no upload folder has been set, so the export is not
                 // started.
@@ -456,7 +456,7 @@ namespace PowerPointToCmsAddIn
             string fileName = activeWindow.Caption;
             // This path must match the one DoWork passed to CreateVideo, with the same folder,
             // caption and extension. Otherwise the existence check below fails.
-            string localPath = currentSettingData.localFolderPath + @"\" + fileName + this.videoExtention;
+            string localPath = currentSettingData.localFolderPath + @"\" + fileName + this.videoExtension;
 
             // ファイルの存在確認
             if (!File.Exists(localPath))
@@ -529,7 +529,7 @@ namespace PowerPointToCmsAddIn
             PowerPoint.DocumentWindow activeWindow = pptApplication.ActiveWindow;
 
             // 設定値読み込み
-            this.readCurrentSettingDate();
+            this.readCurrentSettingData();
 
             // 保存パスを作成
             string fileName = Path.GetFileNameWithoutExtension(activeWindow.Caption);
@@ -859,7 +859,7 @@ namespace PowerPointToCmsAddIn
             PowerPoint.DocumentWindow activeWindow = pptApplication.ActiveWindow;
 
             // 設定値読み込み
-            readCurrentSettingDate();
+            readCurrentSettingData();
 
             // 保存パスを作成
             string fileName = activeWindow.Caption;
@@ -1204,7 +1204,7 @@ namespace PowerPointToCmsAddIn
         /// <summary>
         /// 設定値ファイルから設定値を読み込む
         /// </summary>
-        private void readCurrentSettingDate()
+        private void readCurrentSettingData()
         {
             // ファイルの存在確認
             if (File.Exists(this.settingFilePath))
@@ -1264,7 +1264,7 @@ namespace PowerPointToCmsAddIn
             {
                 // The settings are reloaded first, so the proxy matches the current file before
                 // the login.
-                readCurrentSettingDate(); // 設定の読み込み
+                readCurrentSettingData(); // 設定の読み込み
                 // This uses the refresh token from the last login, not the one in the settings
                 // file.
                 responseToken curToken = webapi.authentication(null, null, currentToken.curRefreshToken); // 認証
