@@ -136,7 +136,7 @@ namespace PowerPointToCmsAddIn.App_Code
 		/// <returns>ログインユーザのデータ(loginUserData型)</returns>
 		public loginUserData getUserData(string accessToken)
 		{
-			loginUserData LgdtData = new loginUserData();
+			loginUserData userData = new loginUserData();
 			getServerUrl();
 
 			// url作成
@@ -157,10 +157,10 @@ namespace PowerPointToCmsAddIn.App_Code
 				}
 
 				// Jsonデータをオブジェクトへデシリアライズ
-				LgdtData = JsonConvert.DeserializeObject<loginUserData>(responseContent);
+				userData = JsonConvert.DeserializeObject<loginUserData>(responseContent);
 			}
 
-			return LgdtData;
+			return userData;
 		}
 
 		/// <summary>
@@ -195,8 +195,8 @@ namespace PowerPointToCmsAddIn.App_Code
 				// JSONデータから、1ノードずつオブジェクトへデシリアライズ
 				foreach (JToken o in jsonObj)
 				{
-					mediaObjectContainer json = JsonConvert.DeserializeObject<mediaObjectContainer>(o.ToString());
-					results.Add(json);
+					mediaObjectContainer folder = JsonConvert.DeserializeObject<mediaObjectContainer>(o.ToString());
+					results.Add(folder);
 				}
 
 				return results;
@@ -213,8 +213,8 @@ namespace PowerPointToCmsAddIn.App_Code
 		public string uploadMediaFile(string accessToken, string localFilePath, string contentType)
 		{
 			getServerUrl();
-			string jsonStr = null;
-			string encodedInput = "Bearer " + accessToken;
+			string mediaFileId = null;
+			string authorization = "Bearer " + accessToken;
 
 			// パス作成
 			string requestUrl = apiUrl + "api/v1/mediaFiles/upload";
@@ -225,7 +225,7 @@ namespace PowerPointToCmsAddIn.App_Code
 			HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(requestUrl);
 			httpWebRequest.Method = "POST";
 			httpWebRequest.ContentType = "multipart/form-data; boundary=" + boundary;
-			httpWebRequest.Headers.Add("Authorization", encodedInput);
+			httpWebRequest.Headers.Add("Authorization", authorization);
 
 			// タイムアウト値を設定（15分）
 			httpWebRequest.Timeout = 15 * 60 * 1000;
@@ -293,10 +293,10 @@ namespace PowerPointToCmsAddIn.App_Code
 				{
 					using (var sr = new StreamReader(st, Encoding.UTF8))
 					{
-						jsonStr = JsonConvert.DeserializeObject<responseMediaFileId>(sr.ReadToEnd()).id;
+						mediaFileId = JsonConvert.DeserializeObject<responseMediaFileId>(sr.ReadToEnd()).id;
 					}
 				}
-				return jsonStr;
+				return mediaFileId;
 			}
 			catch (WebException webException)
 			{
@@ -325,7 +325,7 @@ namespace PowerPointToCmsAddIn.App_Code
 
 			getServerUrl();
 			// 認証
-			string encodedInput = "Bearer " + accessToken;
+			string authorization = "Bearer " + accessToken;
 
 			// url作成
 			string requestUrl = apiUrl + "api/v1/mediaObjects";
@@ -336,7 +336,7 @@ namespace PowerPointToCmsAddIn.App_Code
 
 			// タイムアウト値を設定（5分）
 			httpReq.Timeout = 5 * 60 * 1000;
-			httpReq.Headers.Add(HttpRequestHeader.Authorization, encodedInput);
+			httpReq.Headers.Add(HttpRequestHeader.Authorization, authorization);
 
 			// Post data 
 			httpReq.ContentLength = postBytes.Length;
